@@ -10,7 +10,7 @@ namespace ConfigFileEditor.Blocks
 	public class Block
 	{
 		// blockId of this block
-		private string blockId;
+		private string blockId = string.Empty;
 
 		public string BlockId
 		{

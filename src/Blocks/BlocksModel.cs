@@ -294,7 +294,6 @@ namespace ConfigFileEditor.Blocks
 			// iterate through all blocks
 			for (int i = 0; i < BlocksList.Count; i++)
 			{
-                // Throws if a block in the list has a null id.
                 if (((Block) BlocksList[i]).BlockId.Equals (blockId))
 				{
 					return i;

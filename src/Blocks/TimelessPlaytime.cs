@@ -11,7 +11,7 @@ namespace ConfigFileEditor.Blocks
 	public class TimelessPlaytime : IPlaytime
 	{
 		// playtimeId
-		private string playtimeId = null;
+		private string playtimeId = string.Empty;
 
 		public string PlaytimeId 
 		{
@@ -40,7 +40,7 @@ namespace ConfigFileEditor.Blocks
 		}
 
 		// eventId
-		private string eventId = null;
+		private string eventId = string.Empty;
 
 		public string EventId 
 		{

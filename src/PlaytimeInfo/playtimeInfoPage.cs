@@ -333,17 +333,17 @@ namespace ConfigFileEditor.PlaytimeInfo
 				}
 				else
 				{
-					// For example, with PageSize 10, index 23 goes to page 2 and row 3. Index 0
-					// leaves the page unchanged and selects nothing.
+					// For example, with PageSize 10, index 23 goes to page 2 and row 3, and index 0
+					// to page 0 and row 0.
 					int page = 0;
 					int rowOnPage = 0;
 					if(indx > 0)
 					{
 						page = indx/pagingControl.PageSize;
 						rowOnPage = indx%pagingControl.PageSize;
-						selectedPlaytimeIdRow = rowOnPage;
-						pagingControl.goToPage(page);
 					}
+					selectedPlaytimeIdRow = rowOnPage;
+					pagingControl.goToPage(page);
 				}
 			}
 		}
