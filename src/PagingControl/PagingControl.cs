@@ -46,7 +46,6 @@ namespace PagingControl
 		public int PageSize
 		{
 			get { return pageSize; }
-			set { pageSize = value; }
 		}
 
 		/// <summary>

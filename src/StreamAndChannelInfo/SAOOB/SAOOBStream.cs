@@ -35,10 +35,6 @@ namespace ConfigFileEditor.StreamAndChannelInfo.SAOOB
 			{
 				return channels;
 			}
-			set
-			{
-				channels = value;
-			}
 		}
 
 		public SAOOBStream()
