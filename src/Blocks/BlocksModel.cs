@@ -204,9 +204,9 @@ namespace ConfigFileEditor.Blocks
 
 				table [blockDescription.BlockId] = blockDescription.StartDateTime;
 
-				// regex for blockid trimmed is not null empty
+				// regex for blockid trimmed is digits only
 				System.Text.RegularExpressions.Regex r = 
-									new System.Text.RegularExpressions.Regex ("[0-9]?");
+									new System.Text.RegularExpressions.Regex ("^[0-9]+$");
 				if ((blockDescription.BlockId.Trim ().Length <= 0) || 
 					!r.IsMatch (blockDescription.BlockId.Trim ()))
 				{

@@ -233,10 +233,10 @@ namespace ConfigFileEditor.Blocks
 		public void Blocks_TextBox_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
 			// Edits are allowed only after a new block was added and not yet saved, and only at or
-			// after that block's page and row. Rows before it are read-only. An earlier page
-			// cannot be reached here because the page check comes first.
+			// after that block's page and row. Rows before it on its page are read-only; later
+			// pages hold only added blocks.
 			if ( updatableBlockRow  == -1 || pagingControl.CurrentPage < updatablePage  || 
-				blockandPlaytimeDataGrid.CurrentCell.RowNumber < updatableBlockRow)
+				(pagingControl.CurrentPage == updatablePage && blockandPlaytimeDataGrid.CurrentCell.RowNumber < updatableBlockRow))
 			{
 				e.Handled =true;
 				return;
@@ -267,7 +267,7 @@ namespace ConfigFileEditor.Blocks
 			// unsaved block row. The grid's current row is inside the playtime list, so the parent
 			// position saved on navigation is used instead.
 			if ( updatableBlockRow  == -1 || pagingControl.CurrentPage < updatablePage  || 
-				positionOfParentItem < updatableBlockRow)
+				(pagingControl.CurrentPage == updatablePage && positionOfParentItem < updatableBlockRow))
 			{
 				e.Handled =true;
 				return;
@@ -344,8 +344,15 @@ namespace ConfigFileEditor.Blocks
 		{
 			if(e.KeyCode == Keys.Enter)
 			{
-				controller.BlocksFilename  = this.blocksFileTextBox.Text;
-				readAndSetDataInGrid(this.blocksFileTextBox.Text);
+				try
+				{
+					controller.BlocksFilename  = this.blocksFileTextBox.Text;
+					readAndSetDataInGrid(this.blocksFileTextBox.Text);
+				}
+				catch(Exception error)
+				{
+					MessageBox.Show("Error: Could not read file from disk. Original error: " + error.ToString());
+				}
 			}
 		}
 
@@ -353,6 +360,9 @@ namespace ConfigFileEditor.Blocks
 		{
 			ArrayList deletedRows = new ArrayList();
 			Array blocksInGrid = (Array)blockandPlaytimeDataGrid.DataSource;
+			// Before a file is loaded the grid has no blocks to delete.
+			if(blocksInGrid == null)
+				return;
 			// Only rows on the current page are checked. The DataSource holds just that page's
 			// blocks.
 			for(int i=0;i<blocksInGrid.Length;i++)
@@ -384,6 +394,7 @@ namespace ConfigFileEditor.Blocks
 					if (pos == -1)
 					{
 						MessageBox.Show("BlockId " + Convert.ToString(searchForm.SelectedId) + " not found.");
+						searchForm.Dispose();
 						return;
 					}
 				}
@@ -398,11 +409,13 @@ namespace ConfigFileEditor.Blocks
 					if (pos == -1)
 					{
 						MessageBox.Show("PlaytimeId " + Convert.ToString(searchForm.SelectedId) + " not found.");
+						searchForm.Dispose();
 						return;
 					}
 				}
 				navigateToPageWithBlock(pos, offset);
 			}
+			searchForm.Dispose();
 		}
 
 		/// <summary> Callback Function that is called by the pagingcontrol. on a page change.</summary>

@@ -159,14 +159,21 @@ namespace ConfigFileEditor.PlaytimeInfo
 		}
 
 		/// <summary>
-		/// Enter loads whatever path is typed. Exceptions from loading are not caught here.
+		/// Enter loads whatever path is typed. A failed load is shown, as for the browse button.
 		/// </summary>
 		public void PlaytimeInfofileTextBox_KeyDown(System.Object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Enter)
 			{
-				controller.PlaytimeInfoFilename = this.PlaytimeInfofileTextBox.Text;
-				readAndSetDataInGrid(this.PlaytimeInfofileTextBox.Text);
+				try
+				{
+					controller.PlaytimeInfoFilename = this.PlaytimeInfofileTextBox.Text;
+					readAndSetDataInGrid(this.PlaytimeInfofileTextBox.Text);
+				}
+				catch (Exception exp)
+				{
+					MessageBox.Show("Error: " + exp.StackTrace);
+				}
 			}
 		}
 
@@ -248,8 +255,8 @@ namespace ConfigFileEditor.PlaytimeInfo
 			switch(playtimeInfoDataGrid.CurrentCell.ColumnNumber)
 			{
 				case 0:	//Playtimeid column.
-					//Only allow editing of last row
-					if(updatableRowNumber!=-1 && pagingControl.CurrentPage >= updatablePage && playtimeInfoDataGrid.CurrentCell.RowNumber >= updatableRowNumber);
+					//Only allow editing of rows added since the last save; later pages hold only those.
+					if(updatableRowNumber!=-1 && pagingControl.CurrentPage >= updatablePage && (pagingControl.CurrentPage > updatablePage || playtimeInfoDataGrid.CurrentCell.RowNumber >= updatableRowNumber));
 					else
 					{
 						e.Handled = true;
@@ -346,6 +353,7 @@ namespace ConfigFileEditor.PlaytimeInfo
 					pagingControl.goToPage(page);
 				}
 			}
+			playtimeSearchForm.Dispose();
 		}
 
 		/// <summary>

@@ -181,8 +181,15 @@ namespace ConfigFileEditor.StreamAndChannelInfo
 			{
 				// Set the filename before reading, because save and delete write back to this
 				// path.
-				controller.StreamInfoFilename = TransmissionInfoTextBox.Text;
-				readAndSetDataInGrid(TransmissionInfoTextBox.Text);
+				try
+				{
+					controller.StreamInfoFilename = TransmissionInfoTextBox.Text;
+					readAndSetDataInGrid(TransmissionInfoTextBox.Text);
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show("Error: " + ex.StackTrace);
+				}
 			}
 		}
 
@@ -206,8 +213,6 @@ namespace ConfigFileEditor.StreamAndChannelInfo
 				} 
 				catch (Exception ex)
 				{
-					// Only failures from the browse path are caught here. Enter in the text box
-					// calls the same read with no handler.
 					MessageBox.Show("Error: " + ex.StackTrace);
 				}
 			}
@@ -234,6 +239,9 @@ namespace ConfigFileEditor.StreamAndChannelInfo
 			// DataSource holds only the current page, so grid row r maps to list index r +
 			// CurrentPage * PageSize. For example, row 2 on page 3 with a page size of 10 is index
 			// 32.
+			// Before a file is loaded the grid has no rows to delete.
+			if(streamInfoGrid.DataSource == null)
+				return;
 			int numRows = ((Array)streamInfoGrid.DataSource).Length;
 			for (int row=0; row < numRows; ++row)
 			{
@@ -299,11 +307,11 @@ namespace ConfigFileEditor.StreamAndChannelInfo
 		public void Stream_Textbox_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			// Blocks typing unless a stream has been added since the last save and the cell is at
-			// or past that added row. Rows are compared within the page only, so the same row
-			// number on a later page also passes.
+			// or past that added row. The row is compared only on that row's page, because later
+			// pages hold only added streams.
 			if(updatableStreamRow == -1 || 
 				pagingControl.CurrentPage < updatableStreamPage || 
-				streamInfoGrid.CurrentCell.RowNumber < updatableStreamRow)
+				(pagingControl.CurrentPage == updatableStreamPage && streamInfoGrid.CurrentCell.RowNumber < updatableStreamRow))
 			{
 				e.Handled=true;
 				return;
@@ -322,7 +330,7 @@ namespace ConfigFileEditor.StreamAndChannelInfo
 			// drilled into the channel list.
 			if(updatableStreamRow == -1 ||
 				pagingControl.CurrentPage < updatableStreamPage || 
-				positionOfParentItem < updatableStreamRow)
+				(pagingControl.CurrentPage == updatableStreamPage && positionOfParentItem < updatableStreamRow))
 			{
 				e.Handled=true;
 				return;
@@ -347,6 +355,7 @@ namespace ConfigFileEditor.StreamAndChannelInfo
 					if(streamPos == -1)
 					{
 						MessageBox.Show("StreamId " + form.SelectedId + " not found.");
+						form.Dispose();
 						return ;
 					}
 				}
@@ -358,11 +367,13 @@ namespace ConfigFileEditor.StreamAndChannelInfo
 					if(streamPos == -1)
 					{
 						MessageBox.Show("ChannelId " + form.SelectedId + " not found.");
+						form.Dispose();
 						return ;
 					}
 				}
 				navigateToPageWithStream(streamPos,channelOffset);
 			}
+			form.Dispose();
 		}
 		#endregion
 		#region Other methods

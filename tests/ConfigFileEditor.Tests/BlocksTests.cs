@@ -111,7 +111,9 @@ namespace ConfigFileEditor.Tests
 		public void DeleteRewritesTheFileWithoutTheBlock()
 		{
 			BlocksController controller = open();
-			controller.deleteBlocks(new ArrayList(new object[] { block(controller, 0) }));
+			// A new block, its id not yet filled in, is deleted with it.
+			controller.addNewBlock();
+			controller.deleteBlocks(new ArrayList(new object[] { block(controller, 0), block(controller, 2) }));
 
 			BlocksController reopened = open();
 			Assert.Single(reopened.BlocksList);
