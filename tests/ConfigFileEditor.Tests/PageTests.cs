@@ -89,26 +89,27 @@ namespace ConfigFileEditor.Tests
 		}
 
 		/// <summary>
-		/// Shows the tab, since its grid takes a current cell only once shown, and clicks Add six times.
+		/// Opens the file of 5 rows, shows the tab, since its grid takes a current cell only once
+		/// shown, clicks Add six times and checks which rows take a typed digit.
 		/// </summary>
-		private void addSix(TabPage page, string handler)
+		private void onlyAddedRowsCanBeTyped(TabPage page, string openHandler, string file, string addHandler, KeyPress filter)
 		{
+			open(page, openHandler, Files.write(file));
 			view.Show();
 			((TabControl)page.Parent).SelectedTab = page;
 			for (int i = 0; i < 6; i++)
-				handle(page, handler, EventArgs.Empty);
+				handle(page, addHandler, EventArgs.Empty);
+			Assert.False(typed(page, 0, 4, filter));
+			Assert.True(typed(page, 0, 5, filter));
+			Assert.True(typed(page, 1, 0, filter));
 		}
 
 		[Fact]
 		public void OnlyAddedPlaytimesCanBeTyped()
 		{
 			playtimeInfoPage page = view.PlaytimeInfoPage;
-			open(page, "PlaytimeInfofileTextBox_KeyDown", Files.write("<playtimes><playtime ids=\"1,2,3,4,5\" channelIds=\"10\" boxinfo=\"ff\"/></playtimes>"));
-			addSix(page, "addPlaytimeInfoButton_Click");
-			KeyPress filter = new KeyPress(page.TextBox_KeyPress);
-			Assert.False(typed(page, 0, 4, filter));
-			Assert.True(typed(page, 0, 5, filter));
-			Assert.True(typed(page, 1, 0, filter));
+			onlyAddedRowsCanBeTyped(page, "PlaytimeInfofileTextBox_KeyDown", "<playtimes><playtime ids=\"1,2,3,4,5\" channelIds=\"10\" boxinfo=\"ff\"/></playtimes>",
+				"addPlaytimeInfoButton_Click", new KeyPress(page.TextBox_KeyPress));
 		}
 
 		[Fact]
@@ -118,12 +119,8 @@ namespace ConfigFileEditor.Tests
 			string blocks = "<blocks>";
 			for (int i = 1; i <= 5; i++)
 				blocks += "<block blockid=\"" + i + "\" startdatetime=\"1/1/2026\" enddatetime=\"1/2/2026\" createdatetime=\"1/1/2026\" updatedatetime=\"1/1/2026\"/>";
-			open(page, "blocksFileTextBox_KeyDown", Files.write(blocks + "</blocks>"));
-			addSix(page, "newBlockButton_Click");
-			KeyPress filter = new KeyPress(page.Blocks_TextBox_KeyPress);
-			Assert.False(typed(page, 0, 4, filter));
-			Assert.True(typed(page, 0, 5, filter));
-			Assert.True(typed(page, 1, 0, filter));
+			onlyAddedRowsCanBeTyped(page, "blocksFileTextBox_KeyDown", blocks + "</blocks>",
+				"newBlockButton_Click", new KeyPress(page.Blocks_TextBox_KeyPress));
 		}
 
 		[Fact]
@@ -133,12 +130,8 @@ namespace ConfigFileEditor.Tests
 			string streams = "<streams>";
 			for (int i = 1; i <= 5; i++)
 				streams += "<stream streamid=\"" + i + "\"><channel channelid=\"" + i + "01\"/></stream>";
-			open(page, "TransmissionInfoTextBox_KeyDown", Files.write(streams + "</streams>"));
-			addSix(page, "addStreamButton_Click");
-			KeyPress filter = new KeyPress(page.Stream_Textbox_KeyPress);
-			Assert.False(typed(page, 0, 4, filter));
-			Assert.True(typed(page, 0, 5, filter));
-			Assert.True(typed(page, 1, 0, filter));
+			onlyAddedRowsCanBeTyped(page, "TransmissionInfoTextBox_KeyDown", streams + "</streams>",
+				"addStreamButton_Click", new KeyPress(page.Stream_Textbox_KeyPress));
 		}
 	}
 }
