@@ -122,7 +122,7 @@ namespace ConfigFileEditor.StreamAndChannelInfo
 		}
 		#endregion
 		#region Search 
-		public int getPlaytimePosition(string channelId,out int offset)
+		public int getChannelPosition(string channelId,out int offset)
 		{
 			offset = -1;
 			return model.getChannelPosition(channelId,out offset);

@@ -341,7 +341,7 @@ namespace ConfigFileEditor.StreamAndChannelInfo
 				e.Handled =true;
 		}			
 		#endregion
-		#region SearchPlaytimeId
+		#region Search
 		private void searchButton_Click(object sender, System.EventArgs e)
 		{
 			SearchStreamForm form=new SearchStreamForm();
@@ -363,7 +363,7 @@ namespace ConfigFileEditor.StreamAndChannelInfo
 				{
 					// The search returns the stream position and puts the channel index within
 					// that stream in channelOffset.
-					streamPos = controller.getPlaytimePosition(form.SelectedId,out channelOffset);	
+					streamPos = controller.getChannelPosition(form.SelectedId,out channelOffset);	
 					if(streamPos == -1)
 					{
 						MessageBox.Show("ChannelId " + form.SelectedId + " not found.");

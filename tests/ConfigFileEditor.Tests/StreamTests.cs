@@ -110,9 +110,9 @@ namespace ConfigFileEditor.Tests
 			Assert.Equal(1, controller.getStreamPosition("2"));
 			Assert.Equal(-1, controller.getStreamPosition("9"));
 			int offset;
-			Assert.Equal(0, controller.getPlaytimePosition("102", out offset));
+			Assert.Equal(0, controller.getChannelPosition("102", out offset));
 			Assert.Equal(1, offset);
-			Assert.Equal(-1, controller.getPlaytimePosition("999", out offset));
+			Assert.Equal(-1, controller.getChannelPosition("999", out offset));
 		}
 
 		[Fact]
