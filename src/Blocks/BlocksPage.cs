@@ -61,7 +61,7 @@ namespace ConfigFileEditor.Blocks
 			blockFileBrowserbutton.Size = new System.Drawing.Size(32, 20);
 			blockFileBrowserbutton.TabIndex = 2;
 			blockFileBrowserbutton.Text = Constants.BROWSE_TEXT;
-			blockFileBrowserbutton.Click += new System.EventHandler(this.BlocksPage_Click);
+			blockFileBrowserbutton.Click += new System.EventHandler(this.blockFileBrowserbutton_Click);
 
 			blockandPlaytimeDataGrid = new System.Windows.Forms.DataGrid();
 			blockandPlaytimeDataGrid.DataMember = Constants.BLOCKS_PAGE;
@@ -208,7 +208,7 @@ namespace ConfigFileEditor.Blocks
 			blockandPlaytimeDataGrid.TableStyles.Add(playtimePageStyle);
 		}
 
-		public void BlocksPage_Click(object sender, System.EventArgs e)
+		public void blockFileBrowserbutton_Click(object sender, System.EventArgs e)
 		{
 			OpenFileDialog myFileDialog = new OpenFileDialog();
 			myFileDialog.InitialDirectory = Constants.INITIAL_BLOCKS_DIR;
