@@ -370,7 +370,7 @@ namespace ConfigFileEditor.Blocks
 					// data is written based on the type of feature in playtime
 					IPlaytime playtimeToBeWritten = (IPlaytime) blockDescription.Playtimes[j];
 
-					playtimesNode.AppendChild ((XmlNode) playtimeToBeWritten.toXml (doc)); 
+					playtimesNode.AppendChild (playtimeToBeWritten.toXml (doc));
 				}
 
 				// add the entire playtimes node to the block

@@ -302,7 +302,7 @@ namespace ConfigFileEditor.Blocks
 			//bug fix. DataSource is not populated when a block is added for the first time.
 			//Its being repopulated everytime a new block is added. hence any modifications to grid are lost. 
 			//to prevent this, repopulate it only when the first block is added
-			if (((ArrayList)cm.List).Count == 1)  
+			if (cm.List.Count == 1)
 			{
 				populateGrid();
 			}
@@ -368,7 +368,7 @@ namespace ConfigFileEditor.Blocks
 			for(int i=0;i<blocksInGrid.Length;i++)
 			{
 				if(blockandPlaytimeDataGrid.IsSelected(i))
-					deletedRows.Add((Block)blocksInGrid.GetValue(i));
+					deletedRows.Add(blocksInGrid.GetValue(i));
 			}
 			controller.deleteBlocks(deletedRows);
 			pagingControl.Source = controller.BlocksList;
@@ -393,7 +393,7 @@ namespace ConfigFileEditor.Blocks
 					pos = controller.getBlockPosition(searchForm.SelectedId);
 					if (pos == -1)
 					{
-						MessageBox.Show("BlockId " + Convert.ToString(searchForm.SelectedId) + " not found.");
+						MessageBox.Show("BlockId " + searchForm.SelectedId + " not found.");
 						searchForm.Dispose();
 						return;
 					}
@@ -408,7 +408,7 @@ namespace ConfigFileEditor.Blocks
 					pos = controller.getPlaytimePosition(searchForm.SelectedId, out offset);
 					if (pos == -1)
 					{
-						MessageBox.Show("PlaytimeId " + Convert.ToString(searchForm.SelectedId) + " not found.");
+						MessageBox.Show("PlaytimeId " + searchForm.SelectedId + " not found.");
 						searchForm.Dispose();
 						return;
 					}

@@ -133,7 +133,7 @@ namespace ConfigFileEditor.Blocks
 			{
 				// Double.Parse throws on a null or non-numeric id, and the catch turns that into
 				// the error message, so any exception here means an invalid playtime id.
-				double val = Double.Parse(PlaytimeId.Trim());
+				Double.Parse(PlaytimeId.Trim());
 			}
 			catch(Exception)
 			{
@@ -145,7 +145,7 @@ namespace ConfigFileEditor.Blocks
 			{
 				// Event id gets the same numeric check; playtime id is checked first, so only the
 				// first failing field is reported.
-				double val = Double.Parse(EventId.Trim());
+				Double.Parse(EventId.Trim());
 			}
 			catch(Exception)
 			{

@@ -264,8 +264,7 @@ namespace ConfigFileEditor.PlaytimeInfo
 					}
 					if(!Char.IsDigit(e.KeyChar))
 					{
-						string text = txtBox.Text;
-						playtimeInfoDataGrid[playtimeInfoDataGrid.CurrentCell.RowNumber, playtimeInfoDataGrid.CurrentCell.ColumnNumber] = text;
+						playtimeInfoDataGrid[playtimeInfoDataGrid.CurrentCell.RowNumber, playtimeInfoDataGrid.CurrentCell.ColumnNumber] = txtBox.Text;
 						e.Handled = true;
 						return;
 					}
@@ -275,8 +274,7 @@ namespace ConfigFileEditor.PlaytimeInfo
 					// Digits and the channel delimiter are the only keys accepted here.
 					if(!Char.IsDigit(e.KeyChar) && e.KeyChar != Constants.CHANNELID_DELIMITER[0])
 					{
-						string text = txtBox.Text;
-						playtimeInfoDataGrid[playtimeInfoDataGrid.CurrentCell.RowNumber, playtimeInfoDataGrid.CurrentCell.ColumnNumber] = text;
+						playtimeInfoDataGrid[playtimeInfoDataGrid.CurrentCell.RowNumber, playtimeInfoDataGrid.CurrentCell.ColumnNumber] = txtBox.Text;
 						e.Handled = true;
 						return;
 					}
@@ -289,8 +287,7 @@ namespace ConfigFileEditor.PlaytimeInfo
 					{
 						if(!regEx_boxInfo.IsMatch(e.KeyChar.ToString()))
 						{
-							string text = txtBox.Text;
-							playtimeInfoDataGrid[playtimeInfoDataGrid.CurrentCell.RowNumber, playtimeInfoDataGrid.CurrentCell.ColumnNumber] = text;
+							playtimeInfoDataGrid[playtimeInfoDataGrid.CurrentCell.RowNumber, playtimeInfoDataGrid.CurrentCell.ColumnNumber] = txtBox.Text;
 							e.Handled = true;
 						}
 					}
@@ -386,21 +383,21 @@ namespace ConfigFileEditor.PlaytimeInfo
 			DataGridTextBoxColumn playtimeIdColStyle = new DataGridTextBoxColumn();
 			playtimeIdColStyle.MappingName = Constants.PLAYTIMEID_COLUMN_NAME;
 			playtimeIdColStyle.HeaderText = Constants.PLAYTIMEID_COLUMN_NAME;
-			playtimeIdColStyle.Width = (int)columnWidth;
+			playtimeIdColStyle.Width = columnWidth;
 			playtimeIdColStyle.TextBox.KeyPress += new KeyPressEventHandler(TextBox_KeyPress);
 			tableStyle.GridColumnStyles.Add(playtimeIdColStyle);
 
 			DataGridTextBoxColumn channelIdColStyle = new DataGridTextBoxColumn();
 			channelIdColStyle.MappingName = Constants.CHANNELID_COLUMN_NAME;
 			channelIdColStyle.HeaderText = Constants.CHANNELID_COLUMN_NAME;
-			channelIdColStyle.Width = (int)columnWidth;
+			channelIdColStyle.Width = columnWidth;
 			channelIdColStyle.TextBox.KeyPress += new KeyPressEventHandler(TextBox_KeyPress);
 			tableStyle.GridColumnStyles.Add(channelIdColStyle);
 
 			DataGridTextBoxColumn boxInfoStyle = new DataGridTextBoxColumn();
 			boxInfoStyle.MappingName = Constants.BOXINFO_COLUMN_NAME;
 			boxInfoStyle.HeaderText = Constants.BOXINFO_COLUMN_NAME;
-			boxInfoStyle.Width = (int)columnWidth;
+			boxInfoStyle.Width = columnWidth;
 			boxInfoStyle.TextBox.KeyPress += new KeyPressEventHandler(TextBox_KeyPress);
 			tableStyle.GridColumnStyles.Add(boxInfoStyle);
 

@@ -286,7 +286,7 @@ namespace ConfigFileEditor.StreamAndChannelInfo
 				CurrencyManager cm = (CurrencyManager)this.streamInfoGrid.BindingContext[controller.StreamList];
 				// When the first stream goes into an empty list, no table styles exist yet, so the
 				// columns are built now.
-				if( ((ArrayList)cm.List).Count==1)
+				if(cm.List.Count==1)
 					populateDataGrid();
 			}
 			else
