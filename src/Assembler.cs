@@ -38,7 +38,7 @@ namespace ConfigFileEditor
 			BlocksModel blocksModel = new BlocksModel();
 			blocksController.Model = blocksModel;
 			// Set the type of playtime to be processed
-			blocksModel.PlaytimeType = "ConfigFileEditor.Blocks.TimelessPlaytime";
+			blocksModel.PlaytimeType = ConfigFileEditor.Blocks.Constants.TIMELESS_PLAYTIME_TYPE;
 			ConfigFileEditor.Blocks.Timeless.TimelessPlaytimeReader playtimeReader= new ConfigFileEditor.Blocks.Timeless.TimelessPlaytimeReader();
 			ConfigFileEditor.Blocks.Timeless.TimelessPlaytimeUniquenessValidator playtimeValidator= new ConfigFileEditor.Blocks.Timeless.TimelessPlaytimeUniquenessValidator();
 			blocksModel.PlaytimeReader = playtimeReader;
